@@ -617,7 +617,7 @@ public class GameControll : MonoBehaviour
         else if (indexLevel == 12)
         {
             RenderSettings.skybox = skybox[7];
-            GoatLevel8T.text = Goat_Count.ToString();
+            GoatsLevel8T.text = Goat_Count.ToString();
             CowLevel8T.text = Cow_Count.ToString();
             if ((Goat_Count == 2 &&  Cow_Count == 2) && level == 0)
             {
