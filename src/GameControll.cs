@@ -906,7 +906,7 @@ public class GameControll : MonoBehaviour
 
 
     //------------------To Fail It Section------------------
-    IEnumerator Wait_FialWind()
+    IEnumerator Wait_FailWind()
     {
         Time.timeScale = 0.5f;
         yield return new WaitForSeconds(1);
