@@ -106,7 +106,7 @@ public class GameControll : MonoBehaviour
     /// 0 until a win is detected, then 1. This keeps Wait_Success from starting again on later
     /// frames, because the counters stay at their target values.
     /// </summary>
-    private int level;
+    private int levelWon;
 
     /// <summary>
     /// Countdown in seconds, 300 = five minutes. Level 16 lowers it to 122 in Start; every other
@@ -455,7 +455,7 @@ public class GameControll : MonoBehaviour
             // Most targets use ==. If a counter skips past its target, for example two kills
             // counted in one frame, the level can no longer be won. Level 3 uses >= and avoids
             // this.
-            if ((Hen_Count == 1) && level == 0)
+            if ((Hen_Count == 1) && levelWon == 0)
             {
                 // Slows the game for the win sequence. Wait_Success sets timeScale back to 1 once
                 // its 1.5 s wait has passed. That wait is measured in scaled time, so at 0.5 it
@@ -465,7 +465,7 @@ public class GameControll : MonoBehaviour
                 // Started by name so the string must match the coroutine method exactly. Renaming
                 // the method would break this with no compile error.
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                 
             }
         }
@@ -473,12 +473,12 @@ public class GameControll : MonoBehaviour
         {
             RenderSettings.skybox = skybox[1];
             HumanLevel2T.text = Human_Count.ToString();
-            if ((Human_Count == 2) && level == 0)
+            if ((Human_Count == 2) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                 
             }
         }
@@ -487,12 +487,12 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[2];
             FoxLevel3T.text = Fox_Count.ToString();
             print("Fox: " + Fox_Count);
-            if ((Fox_Count >= 1) && level == 0)
+            if ((Fox_Count >= 1) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                 
             }
         }
@@ -500,12 +500,12 @@ public class GameControll : MonoBehaviour
         {
             HorseLevel4T.text = Horse_Count.ToString();
             RenderSettings.skybox = skybox[3];
-            if ((Horse_Count == 2) && level == 0)
+            if ((Horse_Count == 2) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
               
             }
         }
@@ -513,12 +513,12 @@ public class GameControll : MonoBehaviour
         {
             RenderSettings.skybox = skybox[1];
             CowLevel5T.text = Cow_Count.ToString();
-            if ((Cow_Count == 2) && level == 0)
+            if ((Cow_Count == 2) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -527,12 +527,12 @@ public class GameControll : MonoBehaviour
         {
             RenderSettings.skybox = skybox[2];
             HumanLevel6T.text = Human_Count.ToString();
-            if ((Human_Count == 4) && level == 0)
+            if ((Human_Count == 4) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -541,12 +541,12 @@ public class GameControll : MonoBehaviour
         {
             GoatLevel7T.text = Goat_Count.ToString();
             RenderSettings.skybox = skybox[3];
-            if ((Goat_Count==2 ) && level == 0)
+            if ((Goat_Count==2 ) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -558,12 +558,12 @@ public class GameControll : MonoBehaviour
             HorseLevel8T.text = Horse_Count.ToString();
             GoatLevel8T.text = Goat_Count.ToString();
             RenderSettings.skybox = skybox[3];
-            if (Horse_Count == 2 && Goat_Count == 2 && level == 0)
+            if (Horse_Count == 2 && Goat_Count == 2 && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -574,12 +574,12 @@ public class GameControll : MonoBehaviour
             HenLevel9T.text = Hen_Count.ToString();
             RenderSettings.skybox = skybox[4];
             // & is the non-short-circuit AND. With two bools the result is the same as &&.
-            if ((Hen_Count == 2 & GermanShepherd == 2) && level == 0)
+            if ((Hen_Count == 2 & GermanShepherd == 2) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -589,12 +589,12 @@ public class GameControll : MonoBehaviour
             WolfLevel6T.text = Wolf_Count.ToString();
             DachLevel6T.text = Dachshund_Count.ToString();
             RenderSettings.skybox = skybox[5];
-            if (Wolf_Count ==2 && Dachshund_Count == 2 && level == 0)
+            if (Wolf_Count ==2 && Dachshund_Count == 2 && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                 
 
             }
@@ -604,12 +604,12 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[6];
             PigLevel7.text = Pig_Count.ToString();
             SheepLevel7.text = Sheep_Count.ToString();
-            if ((Pig_Count==2 && Sheep_Count == 2) && level == 0)
+            if ((Pig_Count==2 && Sheep_Count == 2) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                 
 
             }
@@ -619,12 +619,12 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[7];
             GoatsLevel8T.text = Goat_Count.ToString();
             CowLevel8T.text = Cow_Count.ToString();
-            if ((Goat_Count == 2 &&  Cow_Count == 2) && level == 0)
+            if ((Goat_Count == 2 &&  Cow_Count == 2) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
               
 
             }
@@ -633,12 +633,12 @@ public class GameControll : MonoBehaviour
         {
             RenderSettings.skybox = skybox[7];
             HumanLevel9T.text = Human_Count.ToString();
-            if ((Human_Count == 5) && level == 0)
+            if ((Human_Count == 5) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -651,12 +651,12 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[7];
             HorseLevel10T.text = Horse_Count.ToString();
             GoatsLevel10T.text = Goat_Count.ToString();
-            if ((Horse_Count == 2 && Goat_Count ==2 ) && level == 0)
+            if ((Horse_Count == 2 && Goat_Count ==2 ) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -666,12 +666,12 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[8];
             SheepLevel11T.text = Sheep_Count.ToString();
             FoxLevel11T.text = Fox_Count.ToString();
-            if ((Sheep_Count == 2 && Fox_Count == 2) && level == 0)
+            if ((Sheep_Count == 2 && Fox_Count == 2) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -680,12 +680,12 @@ public class GameControll : MonoBehaviour
         {
             RenderSettings.skybox = skybox[9];
             HorseLevel12T.text = Horse_Count.ToString();
-            if ((Horse_Count ==1 ) && level == 0)
+            if ((Horse_Count ==1 ) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -694,12 +694,12 @@ public class GameControll : MonoBehaviour
         {
             RenderSettings.skybox = skybox[10];
             HumanLevel13T.text = Human_Count.ToString();
-            if (Human_Count == 5 && level == 0)
+            if (Human_Count == 5 && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -709,12 +709,12 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[5];
             Germanlevel14T.text = GermanShepherd.ToString();
             WolfLevel14T.text = Wolf_Count.ToString();
-            if ((GermanShepherd == 2 && Wolf_Count ==2 ) && level == 0)
+            if ((GermanShepherd == 2 && Wolf_Count ==2 ) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -723,12 +723,12 @@ public class GameControll : MonoBehaviour
         {
             RenderSettings.skybox = skybox[7];
             DachLevel19T.text = Dachshund_Count.ToString();
-            if (Dachshund_Count == 3 && level == 0)
+            if (Dachshund_Count == 3 && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
               
 
             }
@@ -738,13 +738,13 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[7];
             PigLevel20T.text = Pig_Count.ToString();
             FoxLevel20T.text = Fox_Count.ToString();
-            if ((Pig_Count==2 && Fox_Count == 1) && level ==0)
+            if ((Pig_Count==2 && Fox_Count == 1) && levelWon ==0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
                 
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
 
             }
@@ -754,13 +754,13 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[5];
             PoliceLevel21T.text = Police_count.ToString();
 
-            if (Police_count == 2 && level == 0)
+            if (Police_count == 2 && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
 
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                 
             }
         }
@@ -769,13 +769,13 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[4];
             PoliceLevel22T.text = Police_count.ToString();
 
-            if (Police_count == 5 && level == 0)
+            if (Police_count == 5 && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
 
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
             }
         }
@@ -784,13 +784,13 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[2];
             MonsterLevel23T.text = Monster_count.ToString();
 
-            if (Monster_count == 1 && level == 0)
+            if (Monster_count == 1 && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
 
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                 
             }
         }
@@ -799,13 +799,13 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[5];
             MonsterLevel24T.text = Monster_count.ToString();
 
-            if (Monster_count == 2 && level == 0)
+            if (Monster_count == 2 && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
 
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
             }
         }
@@ -814,13 +814,13 @@ public class GameControll : MonoBehaviour
             RenderSettings.skybox = skybox[1];
             MonsterLevel25T.text = Monster_count.ToString();
 
-            if (Monster_count == 1 && level == 0)
+            if (Monster_count == 1 && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
 
                 StartCoroutine("Wait_Success");
-                level = 1;
+                levelWon = 1;
                
             }
         }
