@@ -426,7 +426,7 @@ public class GameControll : MonoBehaviour
         // also stops during pause, because timeScale 0 makes deltaTime 0.
         if (interval > 0 && starttime == true)
         {
-            Timetxt.text = convertToHHMMSS(interval).ToString();
+            Timetxt.text = convertToHHMMSS(interval);
             
         }
 
@@ -573,8 +573,7 @@ public class GameControll : MonoBehaviour
             GermanLevel9T.text = GermanShepherd.ToString();
             HenLevel9T.text = Hen_Count.ToString();
             RenderSettings.skybox = skybox[4];
-            // & is the non-short-circuit AND. With two bools the result is the same as &&.
-            if ((Hen_Count == 2 & GermanShepherd == 2) && levelWon == 0)
+            if ((Hen_Count == 2 && GermanShepherd == 2) && levelWon == 0)
             {
                 Time.timeScale = 0.5f;
                 playanim = false;
