@@ -62,7 +62,7 @@ public class GameControllTests
         return animated.GetComponent<Animator>().currentState;
     }
 
-    // 1. Load a level
+    // Load a level
 
     [Fact]
     public void LoadingALevelSwitchesOnItsSlotsAndShowsTheGoalsAfterThreeSeconds()
@@ -100,7 +100,7 @@ public class GameControllTests
         Assert.True(game.StartCanvas.enabled);
     }
 
-    // 2. Goals screen Ok
+    // Goals screen Ok
 
     [Fact]
     public void OkClosesTheGoalsAndStartsTheCountdown()
@@ -114,7 +114,7 @@ public class GameControllTests
         Assert.True(scene.Game.starttime);
     }
 
-    // 3. Countdown
+    // Countdown
 
     [Fact]
     public void TheCountdownRunsFromFiveMinutesAndStopsWhilePausedAndOnceWon()
@@ -138,7 +138,7 @@ public class GameControllTests
         Assert.Equal("02:02", Started(16, "wait 0.01").Game.Timetxt.text);
     }
 
-    // 4. Goals and win
+    // Goals and win
 
     [Fact]
     public void MeetingTheTargetsWinsTheLevelAndAddsTheScore()
@@ -181,7 +181,7 @@ public class GameControllTests
         Assert.Null(scene.Game.GoatLevel8T.text);
     }
 
-    // 5. Fail on time out
+    // Fail on time out
 
     [Fact]
     public void RunningOutOfTimeFailsTheLevel()
@@ -199,7 +199,7 @@ public class GameControllTests
         Assert.False(game.Cfpp.activeSelf);
     }
 
-    // 6. Fail on death
+    // Fail on death
 
     [Fact]
     public void DyingFailsTheLevel()
@@ -212,7 +212,7 @@ public class GameControllTests
         Assert.False(scene.Game.Cfpp.activeSelf);
     }
 
-    // 7. Pause
+    // Pause
 
     [Fact]
     public void EscapePausesTheGameOnceThePanelHasPlayed()
@@ -236,7 +236,7 @@ public class GameControllTests
         Assert.True(scene.Game.Player_On.GetComponent<HealthBarC>().enabled);
     }
 
-    // 8. Resume
+    // Resume
 
     [Fact]
     public void ResumeRestartsTimeAndClosesThePauseScreenAfterThePanel()
@@ -252,7 +252,7 @@ public class GameControllTests
         Assert.True(game.Player_On.GetComponent<HealthBarC>().enabled);
     }
 
-    // 9. Next level
+    // Next level
 
     [Fact]
     public void NextLevelRecordsTheLevelAndLoadsTheLevelSelection()
@@ -279,7 +279,7 @@ public class GameControllTests
         Assert.Equal(10, PlayerPrefs.GetInt("UnlockedLevel"));
     }
 
-    // 10. Home
+    // Home
 
     [Fact]
     public void HomeLoadsTheMainMenu()
@@ -289,7 +289,7 @@ public class GameControllTests
         Assert.True(scene.Ended);
     }
 
-    // 11. Restart
+    // Restart
 
     [Fact]
     public void RestartLoadsTheLevelAfresh()
@@ -303,7 +303,7 @@ public class GameControllTests
         Assert.Equal("00:00", scene.Game.Timetxt.text);
     }
 
-    // 12. Rate
+    // Rate
 
     [Fact]
     public void RateOpensTheStorePage()
@@ -312,7 +312,7 @@ public class GameControllTests
         Assert.Contains("Open URL: https://play.google.com/store/apps/developer?id=", Printed(() => scene.Do("click RateUrl")));
     }
 
-    // 13. Quest panel toggle
+    // Quest panel toggle
 
     [Fact]
     public void TheQuestPanelTogglesOnEachClick()
